@@ -42,12 +42,12 @@ namespace Dados
         {
             try
             {
-                // State 0 is ConnectionState.Closed, so Close and Dispose run only on a connection
-                // that is not already closed.
+                // State 0 is ConnectionState.Closed, so Close runs only on a connection that is not
+                // already closed. The connection is not disposed, because a disposed connection does
+                // not open again on the next call.
                 if (strConnection.State != 0)
                 {
                     strConnection.Close();
-                    strConnection.Dispose();
                 }
                 return true;
             }
