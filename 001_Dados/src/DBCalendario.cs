@@ -140,7 +140,7 @@ namespace Dados
         "LEFT OUTER JOIN Usuarios U ON U.Idaut = C.IdUsuario " +
         "LEFT OUTER JOIN Contatos CO ON CO.Idaut = U.IdContato " +
         "LEFT OUTER JOIN Usuarios U2 ON U2.Idaut = A.CreatedBy " +
-        "LEFT OUTER JOIN Contatos CO2 ON CO2.Idaut = U.IdContato " +
+        "LEFT OUTER JOIN Contatos CO2 ON CO2.Idaut = U2.IdContato " +
         "LEFT OUTER JOIN DesdProc D ON (D.Idaut = A.IdTabela AND A.TpTabela = 'D') OR (D.Idaut = T.IdTabela AND T.TpTabela = 'D') " +
         "LEFT OUTER JOIN Processos P ON P.Idaut = D.IdProcesso OR (P.Idaut = A.IdTabela AND A.TpTabela = 'P') OR (P.Idaut = T.IdTabela AND T.TpTabela = 'P') " +
         "LEFT OUTER JOIN LitisCons L ON L.IdProcesso = P.Idaut AND L.Principal = 1 " +
@@ -174,7 +174,7 @@ namespace Dados
           else
           {
             item.Assunto = dr["AssuntoT"].ToString();
-            item.Notas = dr["NotasT"].ToString();
+            item.Notas = dr["NotesT"].ToString();
           }
           // DataHora carries only the date, and the time is kept as raw text in Hora.
           item.DataHora = Conversores.Data(dr["DataA"].ToString());
@@ -224,7 +224,7 @@ namespace Dados
         "LEFT OUTER JOIN Usuarios U ON U.Idaut = C.IdUsuario " +
         "LEFT OUTER JOIN Contatos CO ON CO.Idaut = U.IdContato " +
         "LEFT OUTER JOIN Usuarios U2 ON U2.Idaut = A.CreatedBy " +
-        "LEFT OUTER JOIN Contatos CO2 ON CO2.Idaut = U.IdContato " +
+        "LEFT OUTER JOIN Contatos CO2 ON CO2.Idaut = U2.IdContato " +
         "LEFT OUTER JOIN DesdProc D ON (D.Idaut = A.IdTabela AND A.TpTabela = 'D') OR (D.Idaut = T.IdTabela AND T.TpTabela = 'D') " +
         "LEFT OUTER JOIN Processos P ON P.Idaut = D.IdProcesso OR (P.Idaut = A.IdTabela AND A.TpTabela = 'P') OR (P.Idaut = T.IdTabela AND T.TpTabela = 'P') " +
         "LEFT OUTER JOIN LitisCons L ON L.IdProcesso = P.Idaut AND L.Principal = 1 " +
@@ -232,13 +232,13 @@ namespace Dados
         "LEFT OUTER JOIN TabelasC TC ON TC.Idaut = A.IdTipoCompr " +
         "WHERE (A.Status = 0 OR A.Status IS NULL) AND " +
         "DAY(A.CreatedOn) = DAY(GETDATE()) - 1 AND MONTH(A.CreatedOn) = MONTH(GETDATE()) AND YEAR(A.CreatedOn) = YEAR(GETDATE()) AND P.IdEquipe > 0 AND "+
-        "A.Subject LIKE @pTexto ";
+        "A.Subject LIKE ? ";
 
       // Sorting by IdEquipe keeps each team's matches together.
       sqlComando += "ORDER BY P.IdEquipe";
 
       List<OleDbParameter> param = new List<OleDbParameter>();
-      // Although it is named, @pTexto is bound by position like every OLE DB parameter.
+      // Only the ? marker is bound, by position; the name @pTexto plays no part.
       param.Add(new OleDbParameter("@pTexto", texto));
 
       DataTable objTabela = objConnManager.retornarTabela(sqlComando, param, "Calendario");
@@ -258,7 +258,7 @@ namespace Dados
           else
           {
             item.Assunto = dr["AssuntoT"].ToString();
-            item.Notas = dr["NotasT"].ToString();
+            item.Notas = dr["NotesT"].ToString();
           }
           item.DataHora = Conversores.Data(dr["DataA"].ToString());
           item.Hora = dr["HoraA"].ToString();
