@@ -72,12 +72,12 @@ namespace Dados
             // ints, they can only add digits and a minus sign.
             foreach (int idDebite in listaDebites)
             {
-                comandoSQL += "T.IdServico = " + idDebite.ToString() + "|| ";
+                comandoSQL += "T.IdServico = " + idDebite.ToString() + " OR ";
             }
-            // Cuts the trailing separator plus its space (3 characters) and closes the
-            // parenthesis. With ids 5 and 7 the filter ends "(T.IdServico = 5|| T.IdServico = 7)".
-            // An empty list leaves "AND )", which the database rejects.
-            comandoSQL = comandoSQL.Substring(0, comandoSQL.Length - 3) + ")";
+            // Cuts the trailing " OR " (4 characters) and closes the parenthesis. With ids 5 and 7
+            // the filter ends "(T.IdServico = 5 OR T.IdServico = 7)".
+            // With an empty list the cut falls into the "AND (" instead, and the database rejects it.
+            comandoSQL = comandoSQL.Substring(0, comandoSQL.Length - 4) + ")";
 
             //Executa a leitura de registros
             DataTable dtbTabela = objConnManager.retornarTabela(comandoSQL, null, "Textos");
