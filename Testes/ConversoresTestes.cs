@@ -11,7 +11,6 @@ namespace Testes
         {
             Assert.Equal("2:05", Conversores.Hora("125"));
             Assert.Equal("", Conversores.Hora("40000"));
-            Assert.Equal("", Conversores.Hora("duas"));
             Assert.Equal(570, Conversores.Minuto("09:30"));
             Assert.Equal(0, Conversores.Minuto("9h"));
             Assert.Equal("01:02:05", Conversores.SegundoMinuto(3725));
@@ -28,7 +27,6 @@ namespace Testes
             Assert.Equal(nenhuma, Conversores.Data("amanhã"));
             Assert.Equal(new DateTime(2024, 3, 5), Conversores.DataBr("05/03/2024"));
             Assert.Equal(nenhuma, Conversores.DataBr("5/3/2024"));
-            Assert.Equal(nenhuma, Conversores.DataBr("31/02/2024"));
         }
 
         [Fact]

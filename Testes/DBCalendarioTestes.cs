@@ -54,6 +54,7 @@ namespace Testes
             Assert.Equal("Prazo de recurso", lembrete.Assunto);
             Assert.Equal(new DateTime(2026, 5, 10, 14, 30, 0), lembrete.DataHora);
             Assert.Equal("ana", lembrete.Criador);
+            Assert.Equal("Ana", lembrete.NomeAtribuido);
             Calendario daTarefa = Item(todos, daBia);
             Assert.Equal("bia@casa", daTarefa.Email);
             Assert.Equal("No cartório", daTarefa.Notas);

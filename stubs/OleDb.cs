@@ -64,14 +64,15 @@ namespace Dados
         }
     }
 
+    /// <summary>
+    /// Its name plays no part: OLE DB binds parameters by position.
+    /// </summary>
     public class OleDbParameter
     {
-        public string ParameterName { get; set; }
-        public object Value { get; set; }
+        public object Value { get; private set; }
 
         public OleDbParameter(string name, object value)
         {
-            ParameterName = name;
             Value = value;
         }
     }
@@ -130,10 +131,10 @@ namespace Dados
             {
                 int inicio = top.Index + top.Length;
                 int fim = inicio;
-                for (int nivel = 0; fim < sql.Length; fim++)
+                for (int nivel = 0; fim < sql.Length && !(sql[fim] == ')' && nivel == 0); fim++)
                 {
                     if (sql[fim] == '(') nivel++;
-                    else if (sql[fim] == ')' && nivel-- == 0) break;
+                    else if (sql[fim] == ')') nivel--;
                 }
                 sql = sql.Substring(0, top.Index) + "SELECT " + sql.Substring(inicio, fim - inicio) +
                       " LIMIT " + top.Groups[1].Value + sql.Substring(fim);
