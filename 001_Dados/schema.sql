@@ -80,7 +80,7 @@ CREATE TABLE AcomProc (
   Data DATETIME NULL,
   IdTpAcomp INT NULL,
   Interno INT NULL,
-  Historico TEXT NULL,
+  Historico TEXT NOT NULL,
   Obsv TEXT NULL,
   Codigo VARCHAR(20) NULL,
   Origem INT NULL,

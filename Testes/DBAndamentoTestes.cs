@@ -30,6 +30,12 @@ namespace Testes
             Assert.Equal("Juntada de petição 12", linhas.Rows[0]["Historico"]);
             Assert.Equal(new DateTime(2026, 12, 1), linhas.Rows[0]["Data"]);
             Assert.Equal(12, Assert.Single(new DBProcesso().buscar("MPE", registro.ToString())).UltimoControle);
+
+            // An entry without its history is refused, and the failure reaches the caller.
+            Andamento recusado = new Andamento();
+            recusado.IdDesdProc = registro;
+            recusado.Historico = null;
+            Assert.ThrowsAny<Exception>(() => db.Incluir(recusado));
         }
     }
 }

@@ -45,19 +45,19 @@ namespace Testes
             int semImportacao = Desdobramento(0, agora.AddMinutes(-10), realizaImp: 0);
             DBProcesso db = new DBProcesso();
 
-            List<int> bud = Ids(db.buscar("BUD", ""));
             List<int> buh = Ids(db.buscar("BUH", ""));
+            List<int> bud = Ids(db.buscar("BUD", ""));
             List<int> bum = Ids(db.buscar("BUM", ""));
             List<int> outro = Ids(db.buscar("TODOS", ""));
 
-            Assert.Contains(minutos, bud);
-            Assert.DoesNotContain(horas, bud);
-            Assert.Contains(horas, buh);
-            Assert.DoesNotContain(dias, buh);
+            Assert.Contains(minutos, buh);
+            Assert.DoesNotContain(horas, buh);
+            Assert.Contains(horas, bud);
+            Assert.DoesNotContain(dias, bud);
             Assert.Contains(dias, bum);
             Assert.DoesNotContain(antigo, bum);
             Assert.Contains(antigo, outro);
-            foreach (List<int> lista in new[] { bud, buh, bum, outro })
+            foreach (List<int> lista in new[] { buh, bud, bum, outro })
             {
                 Assert.DoesNotContain(encerrado, lista);
                 Assert.DoesNotContain(semImportacao, lista);

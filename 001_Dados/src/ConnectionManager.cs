@@ -100,8 +100,8 @@ namespace Dados
         }
 
         /// <summary>
-        /// Returns the number of rows affected, or -1 when opening or executing fails. Unlike
-        /// retornarTabela, p_objParams is enumerated without a null check.
+        /// Returns the number of rows affected, or -1 when opening or executing fails. As in
+        /// retornarTabela, p_objParams may be null for a command without parameters.
         /// </summary>
         public int executarComando(string p_strSql, List<OleDbParameter> p_objParams)
         {
@@ -113,9 +113,12 @@ namespace Dados
             else
             {
                 OleDbCommand objOleDbCommand = new OleDbCommand(p_strSql, strConnection);
-                foreach (OleDbParameter param in p_objParams)
+                if (p_objParams != null)
                 {
-                    objOleDbCommand.Parameters.Add(param);
+                    foreach (OleDbParameter param in p_objParams)
+                    {
+                        objOleDbCommand.Parameters.Add(param);
+                    }
                 }
                 try
                 {

@@ -14,8 +14,7 @@ namespace Dados
     private ConnectionManager objConnManager = new ConnectionManager();
     /// <summary>
     /// The ? marks are bound by position, so the parameter order must follow the column list and
-    /// the parameter names play no part. Any error is swallowed, so callers get no signal when the
-    /// insert fails.
+    /// the parameter names play no part. An error in the insert is thrown on to the caller.
     /// </summary>
     public void Incluir(Metadados.Andamento objAndamento)
     {
@@ -39,7 +38,7 @@ namespace Dados
         // The insert runs through retornarTabela, and the returned table is not used.
         DataTable objTabela = objConnManager.retornarTabela(sqlComando, parametros, "Andamento");
       }
-      catch { }
+      catch { throw; }
     }
     
   }

@@ -31,9 +31,9 @@ namespace Dados
             string comandoSQL = @"SELECT D.Idaut, D.IdProcesso, L.IdCliente, D.NrUnificado, D.NrProcesso, D.PInstancia, D.UltImportacao, D.PJe, SUBSTRING(D.NrUnificado,17,4) AS Tribunal, (SELECT MAX(CAST(Codigo AS Int)) FROM AcomProc WHERE IdDesdProc = D.Idaut AND Origem <> 9) AS UltControle FROM DesdProc D LEFT OUTER JOIN LitisCons L ON L.IdProcesso = D.IdProcesso AND L.Principal = 1 WHERE ";
 
             if (comando.Equals("BUH"))
-                comandoSQL += "D.DataIncl >= GETDATE()-1 AND ";
-            else if (comando.Equals("BUD"))
                 comandoSQL += "D.DataIncl >= GETDATE() - (1.0000/24) AND ";
+            else if (comando.Equals("BUD"))
+                comandoSQL += "D.DataIncl >= GETDATE()-1 AND ";
             else if (comando.Equals("BUM"))
                 comandoSQL += "D.DataIncl >= GETDATE() - 30 AND ";
             else if (comando.Equals("BCE"))
@@ -137,11 +137,10 @@ namespace Dados
                 // The UPDATE runs through the query helper; its returned table is not used.
                 DataTable dtbTabela = objConnManager.retornarTabela(comandoSQL, lstParametro, "Processo");
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                // Failures are shown in a message box and swallowed, so callers cannot tell that
-                // the save failed.
-                System.Windows.Forms.MessageBox.Show(ex.ToString());
+                // Failures reach the caller, which can tell that the save failed.
+                throw;
             }
         } 
     }
