@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Stand-in for the office's SQL Server: starts MariaDB when it isn't running, and creates the
-# database "escritorio" anew, its user and the schema of 001_Dados/schema.sql. Run as root.
+# database "escritorio" anew, its user and the schema of Dados/schema.sql. Run as root.
 set -euo pipefail
 cd "$(dirname "$0")/.."
 
@@ -17,4 +17,4 @@ CREATE USER IF NOT EXISTS 'escritorio'@'127.0.0.1' IDENTIFIED BY 'escritorio';
 GRANT ALL ON escritorio.* TO 'escritorio'@'localhost';
 GRANT ALL ON escritorio.* TO 'escritorio'@'127.0.0.1';
 SQL
-mysql -uroot escritorio < 001_Dados/schema.sql
+mysql -uroot escritorio < Dados/schema.sql

@@ -1,4 +1,4 @@
--- The tables and columns that the SQL in 001_Dados names, in their plainest form.
+-- The tables and columns that the SQL in Dados names, in their plainest form.
 CREATE TABLE AlnevoSrv (
   Idaut INT AUTO_INCREMENT PRIMARY KEY,
   DataIniAndam DATETIME NULL,
