@@ -59,7 +59,7 @@ namespace Dados
             }
             catch
             {
-                return Convert.ToDateTime(new DateTime(1900, 1, 1));
+                return new DateTime(1900, 1, 1);
             }
         }
 
@@ -79,7 +79,7 @@ namespace Dados
             }
             catch
             {
-                return Convert.ToDateTime(new DateTime(1900, 1, 1));
+                return new DateTime(1900, 1, 1);
             }
         }
 

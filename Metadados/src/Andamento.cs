@@ -29,7 +29,7 @@ namespace Metadados
             this.IdProcesso = 0;
             this.IdDesdProc = 0;
             this.NrProcesso = string.Empty;
-            this.Data = System.Convert.ToDateTime(new DateTime(1900, 1, 1));
+            this.Data = new DateTime(1900, 1, 1);
             this.TipoAndamento = string.Empty;
             this.IdTpAcomp = 0;
             this.Interno = 0;

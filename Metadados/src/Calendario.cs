@@ -75,11 +75,9 @@ namespace Metadados
         {
             this.Idaut = 0;
             this.IdAtividade = 0;
-            // Convert.ToDateTime on a DateTime just hands back the same value, so this matches
-            // assigning new DateTime(1900, 1, 1) directly.
-            this.ProximoAviso = System.Convert.ToDateTime(new DateTime(1900, 1, 1));
-            this.DataHora = System.Convert.ToDateTime(new DateTime(1900, 1, 1));
-            this.CreatedOn = System.Convert.ToDateTime(new DateTime(1900, 1, 1));
+            this.ProximoAviso = new DateTime(1900, 1, 1);
+            this.DataHora = new DateTime(1900, 1, 1);
+            this.CreatedOn = new DateTime(1900, 1, 1);
             this.CreatedBy = 0;
             this.NomeAtribuido = string.Empty;
             this.Assunto = string.Empty;
@@ -115,7 +113,7 @@ namespace Metadados
             // Time of day kept as "HH:mm" text apart from ReminderDate, so the full reminder
             // moment needs both fields.
             this.ReminderTime = "00:00";
-            this.ReminderDate = System.Convert.ToDateTime(new DateTime(1900, 1, 1));
+            this.ReminderDate = new DateTime(1900, 1, 1);
             this.Status = 0;
             this.IdDesdProc = 0;
             this.IdPessoa = 0;
@@ -123,9 +121,9 @@ namespace Metadados
             this.IdTipoCompr = 0;
             this.EntryId = 0;
             this.FlagTransf = 0;
-            this.StartDate = System.Convert.ToDateTime(new DateTime(1900, 1, 1));
+            this.StartDate = new DateTime(1900, 1, 1);
             this.ShowTimeAs = string.Empty;
-            this.EndDate = System.Convert.ToDateTime(new DateTime(1900, 1, 1));
+            this.EndDate = new DateTime(1900, 1, 1);
             this.Location = string.Empty;
             this.AlarmLeadIndex = 0;
             this.AllDay = string.Empty;

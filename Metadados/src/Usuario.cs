@@ -27,7 +27,7 @@ namespace Metadados
         public Usuario()
         {
             this.Idaut = 0;
-            this.DataCadastro = System.Convert.ToDateTime(new DateTime(1900, 1, 1));
+            this.DataCadastro = new DateTime(1900, 1, 1);
             this.Id = string.Empty;
             this.Nome = string.Empty;
             this.Email = string.Empty;
