@@ -20,8 +20,7 @@ namespace Dados
                 Int32 t = Convert.ToInt16(campo);
                 Int32 h = t / 60;
                 Int32 m = t - (h * 60);
-                String s = h.ToString() + ":" + m.ToString().PadLeft(2, '0');
-                return s;
+                return h.ToString() + ":" + m.ToString().PadLeft(2, '0');
             }
             catch
             {
@@ -36,8 +35,7 @@ namespace Dados
         {
             try
             {
-                String s = campo.Day.ToString() + "/" + campo.Month.ToString() + "/" + campo.Year.ToString();
-                return s;
+                return campo.Day.ToString() + "/" + campo.Month.ToString() + "/" + campo.Year.ToString();
             }
             catch
             {
@@ -54,8 +52,7 @@ namespace Dados
         {
             try
             {
-                DateTime s = Convert.ToDateTime(campo);
-                return s;
+                return Convert.ToDateTime(campo);
             }
             catch
             {
@@ -87,8 +84,7 @@ namespace Dados
         {
             try
             {
-                Int32 i = Convert.ToInt32(campo);
-                return i;
+                return Convert.ToInt32(campo);
             }
             catch
             {
@@ -100,8 +96,7 @@ namespace Dados
         {
             try
             {
-                Double i = Convert.ToDouble(campo);
-                return i;
+                return Convert.ToDouble(campo);
             }
             catch
             {

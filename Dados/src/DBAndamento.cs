@@ -36,7 +36,7 @@ namespace Dados
         parametros.Add(new OleDbParameter("@pOrigem", objAndamento.Origem));
         parametros.Add(new OleDbParameter("@pIdServico", objAndamento.IdServico));
         // The insert runs through retornarTabela, and the returned table is not used.
-        DataTable objTabela = objConnManager.retornarTabela(sqlComando, parametros, "Andamento");
+        objConnManager.retornarTabela(sqlComando, parametros, "Andamento");
       }
       catch { throw; }
     }

@@ -360,7 +360,7 @@ namespace Dados
           parametrosC.Add(new OleDbParameter("@pDireitosUsu", objCalendario.DireitosUsu));
           parametrosC.Add(new OleDbParameter("@pConcluido", objCalendario.Concluido));
 
-          DataTable objTabelaC = objConnManager.retornarTabela(sqlCmdInsertC, parametrosC, "Calendario");
+          objConnManager.retornarTabela(sqlCmdInsertC, parametrosC, "Calendario");
         }
       }
       catch (Exception)

@@ -135,7 +135,7 @@ namespace Dados
                 lstParametro.Add(new OleDbParameter("@p07", objProcesso.Idaut));
 
                 // The UPDATE runs through the query helper; its returned table is not used.
-                DataTable dtbTabela = objConnManager.retornarTabela(comandoSQL, lstParametro, "Processo");
+                objConnManager.retornarTabela(comandoSQL, lstParametro, "Processo");
             }
             catch (Exception)
             {

@@ -29,7 +29,7 @@ namespace Metadados
             // comes back cut short.
             StringBuilder temp = new StringBuilder(255);
 
-            int i = GetPrivateProfileString(section, key, "", temp, 255, filePath);
+            GetPrivateProfileString(section, key, "", temp, 255, filePath);
 
             // An empty default goes to the API, so a key that is missing and a key set to an empty
             // value both return retDefault.
