@@ -42,10 +42,9 @@ namespace Dados
         {
             try
             {
-                // State 0 is ConnectionState.Closed, so Close runs only on a connection that is not
-                // already closed. The connection is not disposed, because a disposed connection does
-                // not open again on the next call.
-                if (strConnection.State != 0)
+                // Close runs only on a connection that is not already closed. The connection is not
+                // disposed, because a disposed connection does not open again on the next call.
+                if (strConnection.State != ConnectionState.Closed)
                 {
                     strConnection.Close();
                 }
