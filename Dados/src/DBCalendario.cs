@@ -341,20 +341,18 @@ namespace Dados
 
         DataTable objTabela = objConnManager.retornarTabela(sqlCmdInsert, parametros, "Atividades");
         DataRow dr = objTabela.Rows[0];
-        // Despite its name, recordsAffected holds the new activity's identity value, not a row
-        // count.
-        Int32 recordsAffected = Convert.ToInt32(dr[0].ToString());
+        Int32 idAtividade = Convert.ToInt32(dr[0].ToString());
 
         // The Calendario row is written only when a positive id came back, and the two inserts run
         // on separate opens of the connection.
-        if (recordsAffected > 0)
+        if (idAtividade > 0)
         {
           string sqlCmdInsertC = "INSERT INTO Calendario(IdUsuario,TipoEvento,IdEvento,Atribuido,Lembrete,DireitosUsu,Concluido) VALUES(?,?,?,?,?,?,?) SELECT @@Identity";
 
           List<OleDbParameter> parametrosC = new List<OleDbParameter>();
           parametrosC.Add(new OleDbParameter("@pIdUsuario", objCalendario.IdUsuario));
           parametrosC.Add(new OleDbParameter("@pTipoEvento", objCalendario.TipoEvento));
-          parametrosC.Add(new OleDbParameter("@pIdEvento", recordsAffected));
+          parametrosC.Add(new OleDbParameter("@pIdEvento", idAtividade));
           parametrosC.Add(new OleDbParameter("@pAtribuido", objCalendario.Atribuido));
           parametrosC.Add(new OleDbParameter("@pLembrete", objCalendario.Lembrete));
           parametrosC.Add(new OleDbParameter("@pDireitosUsu", objCalendario.DireitosUsu));
