@@ -45,8 +45,8 @@ namespace Dados
             }
             catch (Exception ex)
             {
-                // Errors rethrow with the original stack, unlike the other methods, so callers
-                // must handle a failed settings read.
+                // Errors rethrow with the original stack, so callers must handle a failed settings
+                // read.
                 throw;
             }
 
